@@ -1,0 +1,28 @@
+using UnityEngine;
+
+public class Escudete: Enemigo
+{
+    protected override void Start()
+    {
+        base.Start();
+
+        ID = 3;
+        vida = 1f;
+        reward = 2f;
+        speed = 1f;
+
+
+
+        if (_transform.position.x < 0)
+        {
+            sentido = 1;
+        }
+        else
+        {
+            sentido = -1;
+        }
+
+        _rigidbody2D.velocity = Vector2.right * speed * sentido;
+        _transform.localScale = new Vector3(_transform.localScale.x * (sentido * -1), _transform.localScale.y, _transform.localScale.z);
+    }
+}
