@@ -141,6 +141,5 @@ public static partial class Escenas
 			Texto("Siguiente", pagina, ">", 4, 0).gameObject, Texto("Anterior", pagina, "<", -4, 0).gameObject);
 
 	static void RankingMenu(Transform panel) { }
-	static void ConstruirJuego() { }
 	static void ConstruirScores() { }
 }

@@ -25,6 +25,7 @@ public static class Programa
 		if (i >= 0) UnityEngine.Random.InitState(int.Parse(args[i + 1]));
 		Application.internetReachability = args.Contains("--offline") ? NetworkReachability.NotReachable : NetworkReachability.ReachableViaLocalAreaNetwork;
 		Engine.quit = false;
+		Input.Reset();
 		Time.timeScale = 1f;
 		Escenas.Registrar();
 		SceneManager.Load(Escenas.Splash);

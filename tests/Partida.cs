@@ -1,3 +1,4 @@
+using Object = UnityEngine.Object;
 using System;
 using System.IO;
 using System.Linq;
@@ -38,4 +39,28 @@ public class Partida
 	}
 
 	public string Texto(string objeto) => GameObject.Find(objeto)?.GetComponent<UnityEngine.UI.Text>()?.text;
+}
+
+public static class EnJuego
+{
+	public static Partida AlJuego(this Partida p) => p.AlMenu().Hacer("click Titulo_Intro", "click Jugar", "wait 1.2");
+
+	// Stops the waves and the power-up drops, so a test sets the field itself.
+	public static Partida SinOleadas(this Partida p)
+	{
+		foreach (var s in Object.FindObjectsOfType<EnemySpawner>()) s.enabled = false;
+		Object.FindObjectsOfType<PowerUpSpawner>()[0].enabled = false;
+		foreach (var e in Object.FindObjectsOfType<Enemigo>()) Object.Destroy(e.gameObject);
+		return p.Hacer("wait 0.02");
+	}
+
+	public static playerController Jugador => GameObject.Find("Player").GetComponent<playerController>();
+
+	// One of the spawners' own enemies (0 Trolete, 4 Raider, 6 Jotun, 8 Escudete, 10 Fresquete), dx ahead of Heimdall.
+	public static Enemigo Poner(this Partida p, int indice, float dx)
+	{
+		var prefab = Object.FindObjectsOfType<EnemySpawner>()[0].enemigos[indice];
+		var pos = Jugador.transform.position + new Vector3(dx * Jugador.sentido, 0);
+		return Object.Instantiate(prefab, pos, Quaternion.identity).GetComponent<Enemigo>();
+	}
 }

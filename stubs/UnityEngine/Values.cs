@@ -136,6 +136,12 @@ namespace UnityEngine
 		public static void Tap(float x, TouchPhase phase) =>
 			touches = touches.Append(new Touch { phase = phase, position = new Vector2(x * Screen.width, Screen.height / 2) }).ToArray();
 
+		public static void Reset()
+		{
+			held.Clear();
+			EndFrame();
+		}
+
 		internal static void EndFrame()
 		{
 			down.Clear();
