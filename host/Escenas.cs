@@ -140,6 +140,22 @@ public static partial class Escenas
 		(Imagen("Dibujo", pagina, "", 0, 2), Texto("Nombre", pagina, "", 0, 0), Texto("Descripcion", pagina, "", 0, -1), Texto("Cita", pagina, "", 0, -2),
 			Texto("Siguiente", pagina, ">", 4, 0).gameObject, Texto("Anterior", pagina, "<", -4, 0).gameObject);
 
-	static void RankingMenu(Transform panel) { }
-	static void ConstruirScores() { }
+	// The online ranking's rows, five names and scores.
+	static Database Ranking(GameObject go)
+	{
+		var db = go.AddComponent<Database>();
+		db.nombres = Enumerable.Range(1, 5).Select(i => Texto("Nombre" + i, go.transform, "", -2, 3 - i)).ToArray();
+		db.puntos = Enumerable.Range(1, 5).Select(i => Texto("Puntos" + i, go.transform, "", 2, 3 - i)).ToArray();
+		return db;
+	}
+
+	static void RankingMenu(Transform panel) => Ranking(panel.gameObject).gameObject.AddComponent<multiranking>();
+
+	static void ConstruirScores()
+	{
+		var go = Ranking(Nuevo("Scores"));
+		go.gameObject.AddComponent<Scores>().fadeAnimator = Fundido("Fade");
+		go.gameObject.AddComponent<SocialShare>();
+		Tema();
+	}
 }
