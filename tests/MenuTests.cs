@@ -30,7 +30,6 @@ public class MenuTests
 	[Fact]
 	public void Paneles_del_menu_y_creditos()
 	{
-		PlayGamesPlatform.Instance.unlocked.Clear();
 		var p = new Partida().AlMenu().Hacer("click Titulo_Intro", "click Intro_Tuto", "click Tuto_TutoControles");
 		Assert.Null(GameObject.Find("Titulo"));
 		Assert.NotNull(GameObject.Find("TutoControles"));

@@ -18,6 +18,8 @@ public class Partida
 		PlayerPrefs.path = Path.GetTempFileName();
 		File.WriteAllText(PlayerPrefs.path, prefs);
 		Engine.log = salida;
+		Facebook.Unity.FB.LogOut();
+		GooglePlayGames.PlayGamesPlatform.Instance.unlocked.Clear();
 		Programa.Arrancar(args);
 	}
 
@@ -52,6 +54,13 @@ public static class EnJuego
 		Object.FindObjectsOfType<PowerUpSpawner>()[0].enabled = false;
 		foreach (var e in Object.FindObjectsOfType<Enemigo>()) Object.Destroy(e.gameObject);
 		return p.Hacer("wait 0.02");
+	}
+
+	// Seven bites at the rune's heart: 105 damage, the game is over.
+	public static Partida Derrota(this Partida p)
+	{
+		for (int i = 0; i < 7; i++) GameObject.Find("base").GetComponent<BaseController>().Dentellada();
+		return p;
 	}
 
 	public static playerController Jugador => GameObject.Find("Player").GetComponent<playerController>();

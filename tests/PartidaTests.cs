@@ -61,7 +61,6 @@ public class PartidaTests
 	[Fact]
 	public void La_runa_y_el_campo_crecen_y_a_los_cien_de_dano_acaba_la_partida()
 	{
-		PlayGamesPlatform.Instance.unlocked.Clear();
 		var p = new Partida().AlJuego().SinOleadas().Hacer("wait 10");
 		Assert.True(Runa.transform.localScale.x > 3);
 		Assert.True(Runa.limitRight.position.x > 6.5f && Runa.limitLeft.position.x < -6.5f);
@@ -69,7 +68,7 @@ public class PartidaTests
 		Assert.True(GameObject.Find("Main Camera").transform.position.z < -11);
 		Assert.Contains("sound: tema", p.salida.ToString());
 		Assert.Equal(1f, GameObject.Find("tema").GetComponent<AudioSource>().volume);
-		for (int i = 0; i < 7; i++) Runa.Dentellada();
+		p.Derrota();
 		Assert.Equal(0f, Time.timeScale);
 		Assert.Contains("sound: Trueno", p.salida.ToString());
 		Assert.Contains("YOUR_ACHIEVEMENT_ID_13", PlayGamesPlatform.Instance.unlocked);
@@ -87,7 +86,7 @@ public class PartidaTests
 		p.Poner(0, 1.0f);
 		p.Poner(0, 1.8f);
 		p.Hacer("wait 0.02", "press M", "release M", "press M", "release M");
-		for (int i = 0; i < 7; i++) Runa.Dentellada();
+		p.Derrota();
 		p.Hacer("wait 3.1");
 		int tiempo = (int)(DatosImportantes.timer * 5f);
 		Assert.Equal(("2", "+20", "2", "+10", "3"), (p.Texto("ComboMax"), p.Texto("ComboMaxSuma"), p.Texto("Muertes"), p.Texto("MuertesSuma"), p.Texto("Puntos")));
@@ -105,10 +104,9 @@ public class PartidaTests
 	[InlineData(9000, "rango8", "1 2 3 4 14")]
 	public void Los_rangos_van_de_mil_en_mil_con_sus_logros(int puntos, string rango, string logros)
 	{
-		PlayGamesPlatform.Instance.unlocked.Clear();
 		var p = new Partida().AlJuego().SinOleadas();
 		DatosImportantes.scoreActual = puntos;
-		for (int i = 0; i < 7; i++) Runa.Dentellada();
+		p.Derrota();
 		p.Hacer("wait 6.2");
 		Assert.Equal(rango, GameObject.Find("Sello").GetComponent<Image>().sprite.name);
 		Assert.Equal(logros, string.Join(" ", PlayGamesPlatform.Instance.unlocked.Select(l => l.Substring(20)).Where(n => n != "13").OrderBy(int.Parse)));
@@ -118,7 +116,7 @@ public class PartidaTests
 	public void HUD_nombre_envio_sin_internet_reintento_y_menu()
 	{
 		var p = new Partida("", "--offline").AlJuego().SinOleadas();
-		for (int i = 0; i < 7; i++) Runa.Dentellada();
+		p.Derrota();
 		p.Hacer("wait 3.6", "type Freya", "click BotonSubmit");
 		Assert.NotNull(GameObject.Find("SinInternet"));
 		p.Hacer("wait 2.1");
@@ -129,7 +127,7 @@ public class PartidaTests
 		Assert.Equal("1_game", p.Escena);
 		Assert.Null(GameObject.Find("Resultados"));
 		p.SinOleadas();
-		for (int i = 0; i < 7; i++) Runa.Dentellada();
+		p.Derrota();
 		p.Hacer("wait 3.6", "click BotonMenu", "wait 0.5");
 		Assert.True(GameObject.Find("tema").GetComponent<AudioSource>().volume < 0.6f);
 		p.Hacer("wait 0.6");
@@ -140,7 +138,7 @@ public class PartidaTests
 	public void Con_internet_el_envio_guarda_el_nombre_y_Escape_en_partida_vuelve_al_menu()
 	{
 		var p = new Partida().AlJuego().SinOleadas();
-		for (int i = 0; i < 7; i++) Runa.Dentellada();
+		p.Derrota();
 		p.Hacer("wait 3.6", "click BotonSubmit", "wait 1.1");
 		Assert.Equal("Heimdall", DatosImportantes.nombre);
 		Assert.Equal("2_scores", p.Escena);

@@ -12,9 +12,9 @@ public class RankingTests
 	public void La_puntuacion_enviada_entra_en_el_ranking_marcada_y_en_Play_Games()
 	{
 		var p = new Partida().AlJuego().SinOleadas();
-		int puntos = 1000000 + System.Environment.TickCount % 100000;
+		int puntos = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
 		DatosImportantes.scoreActual = puntos;
-		for (int i = 0; i < 7; i++) GameObject.Find("base").GetComponent<BaseController>().Dentellada();
+		p.Derrota();
 		p.Hacer("wait 3.6", "type Freya", "click BotonSubmit", "wait 1.6");
 		Assert.Equal("2_scores", p.Escena);
 		string total = DatosImportantes.scoreTotal.ToString();

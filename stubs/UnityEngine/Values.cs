@@ -202,7 +202,9 @@ namespace UnityEngine
 
 	public static class WWW
 	{
-		public static string EscapeURL(string s) => System.Net.WebUtility.UrlEncode(s);
+		// Letters, digits and "-_." stay, a space is "+", every other UTF-8 byte is %XX.
+		public static string EscapeURL(string s) => string.Concat(System.Text.Encoding.UTF8.GetBytes(s).Select(b =>
+			char.IsAsciiLetterOrDigit((char)b) || "-_.".Contains((char)b) ? ((char)b).ToString() : b == ' ' ? "+" : "%" + b.ToString("X2")));
 	}
 
 	public class Sprite : Object
