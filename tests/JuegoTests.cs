@@ -131,4 +131,22 @@ public class JuegoTests
 		p.Hacer("wait 2.1");
 		Assert.Null(GameObject.Find("Tasty"));
 	}
+
+	[Fact]
+	public void Las_oleadas_llegan_por_ambos_lados_y_Heimdall_se_gira_en_los_limites()
+	{
+		var p = new Partida("", "--seed", "2").AlJuego();
+		var runa = GameObject.Find("base").GetComponent<BaseController>();
+		int giros = 0, sentido = Jugador.sentido;
+		for (int i = 0; i < 100; i++)
+		{
+			p.Hacer("wait 0.05");
+			if (Jugador.sentido != sentido) (giros, sentido) = (giros + 1, Jugador.sentido);
+			Assert.InRange(Jugador.transform.position.x, runa.limitLeft.position.x - 0.5f, runa.limitRight.position.x + 0.5f);
+		}
+		Assert.True(giros >= 2);
+		var sentidos = Object.FindObjectsOfType<Enemigo>().Select(e => e.sentido).ToList();
+		Assert.Contains(1, sentidos);
+		Assert.Contains(-1, sentidos);
+	}
 }

@@ -99,7 +99,7 @@ public class PartidaTests
 	}
 
 	[Theory]
-	[InlineData(4999, "rango4", "")]
+	[InlineData(5000, "rango5", "1")]
 	[InlineData(6000, "rango6", "1 2")]
 	[InlineData(9000, "rango8", "1 2 3 4 14")]
 	public void Los_rangos_van_de_mil_en_mil_con_sus_logros(int puntos, string rango, string logros)
