@@ -57,10 +57,17 @@ public class MenuTests
 	{
 		var p = new Partida("idioma=0").AlMenu().Hacer("click cambiarIdioma");
 		Assert.Equal("Jugar", p.Texto("Jugar"));
-		Programa.Arrancar();
-		p.AlMenu().Hacer("click Titulo_Intro", "click Intro_Tuto", "click Tuto_TutoControles");
+		Application.platform = RuntimePlatform.Android;
+		try
+		{
+			Programa.Arrancar();
+			p.AlMenu().Hacer("click Titulo_Intro", "click Intro_Tuto", "click Tuto_TutoControles");
+		}
+		finally { Application.platform = RuntimePlatform.LinuxPlayer; }
 		Assert.Equal(1, DatosImportantes.idioma);
 		Assert.Contains("[controles_es]", p.Ver());
+		Assert.Equal("Toca a la izquierda: girar, mantén para embestir", p.Texto("Movil1"));
+		Assert.Null(GameObject.Find("Tecla1"));
 	}
 
 	[Fact]
