@@ -129,7 +129,6 @@ namespace UnityEngine
 		public static int touchCount => touches.Length;
 		public static bool GetKeyDown(KeyCode k) => down.Contains(k);
 		public static bool GetKeyUp(KeyCode k) => up.Contains(k);
-		public static bool GetKey(KeyCode k) => held.Contains(k);
 
 		public static void Press(KeyCode k) { if (held.Add(k)) down.Add(k); }
 		public static void Release(KeyCode k) { if (held.Remove(k)) up.Add(k); }
@@ -190,9 +189,8 @@ namespace UnityEngine
 	public class AudioSource : Behaviour
 	{
 		public float volume = 1f;
-		public bool isPlaying;
-		public void Play() { isPlaying = true; Engine.Print("sound: " + name); }
-		public void Stop() => isPlaying = false;
+		public void Play() => Engine.Print("sound: " + name);
+		public void Stop() { }
 	}
 
 	public static class AudioListener
