@@ -2,6 +2,7 @@ using Object = UnityEngine.Object;
 using System;
 using System.IO;
 using System.Linq;
+using MySqlConnector;
 using UnityEngine;
 using UnityEngine.SceneManagement;
 using Xunit;
@@ -41,6 +42,21 @@ public class Partida
 	}
 
 	public string Texto(string objeto) => GameObject.Find(objeto)?.GetComponent<UnityEngine.UI.Text>()?.text;
+}
+
+// The rows a test adds to the online ranking: those past the table's last id when it began, deleted when it ends.
+public class FilasNuevas : IDisposable
+{
+	readonly long ultima = Convert.ToInt64(Consulta("SELECT COALESCE(MAX(id), 0) FROM ranking"));
+
+	public static object Consulta(string sql)
+	{
+		using var con = new MySqlConnection(new Database().conexion);
+		con.Open();
+		return new MySqlCommand(sql, con).ExecuteScalar();
+	}
+
+	public void Dispose() => Consulta("DELETE FROM ranking WHERE id > " + ultima);
 }
 
 public static class EnJuego

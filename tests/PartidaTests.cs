@@ -137,6 +137,7 @@ public class PartidaTests
 	[Fact]
 	public void Con_internet_el_envio_guarda_el_nombre_y_Escape_en_partida_vuelve_al_menu()
 	{
+		using var filas = new FilasNuevas();
 		var p = new Partida().AlJuego().SinOleadas();
 		p.Derrota();
 		p.Hacer("wait 3.6", "click BotonSubmit", "wait 1.1");

@@ -11,8 +11,9 @@ public class RankingTests
 	[Fact]
 	public void La_puntuacion_enviada_entra_en_el_ranking_marcada_y_en_Play_Games()
 	{
+		using var filas = new FilasNuevas();
 		var p = new Partida().AlJuego().SinOleadas();
-		int puntos = (int)System.DateTimeOffset.UtcNow.ToUnixTimeSeconds();
+		int puntos = System.Convert.ToInt32(FilasNuevas.Consulta("SELECT COALESCE(MAX(puntos), 0) FROM ranking")) + 1;
 		DatosImportantes.scoreActual = puntos;
 		p.Derrota();
 		p.Hacer("wait 3.6", "type Freya", "click BotonSubmit", "wait 1.6");
@@ -30,6 +31,7 @@ public class RankingTests
 	[Fact]
 	public void El_ranking_del_menu_muestra_las_mejores_de_mayor_a_menor()
 	{
+		using var nuevas = new FilasNuevas();
 		var mejores = new List<string>();
 		using (var con = new MySqlConnection(new Database().conexion))
 		{

@@ -83,6 +83,7 @@ public class SocialTests
 	[Fact]
 	public void Compartir_la_puntuacion_en_Twitter_y_Facebook_en_el_idioma_elegido()
 	{
+		using var filas = new FilasNuevas();
 		var p = new Partida("idioma=1").AlMenu().Hacer("click fbStatus", "click Titulo_Intro", "click Jugar", "wait 1.2").SinOleadas().Derrota();
 		p.Hacer("wait 3.6", "click BotonSubmit", "wait 1.6", "click shareTwitter", "click shareFacebook");
 		string total = DatosImportantes.scoreTotal.ToString();

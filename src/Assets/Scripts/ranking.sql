@@ -7,4 +7,4 @@ CREATE TABLE IF NOT EXISTS gjallarhorn.ranking (
 );
 CREATE USER IF NOT EXISTS 'gjallarhorn'@'localhost' IDENTIFIED BY 'gjallarhorn';
 CREATE USER IF NOT EXISTS 'gjallarhorn'@'127.0.0.1' IDENTIFIED BY 'gjallarhorn';
-GRANT SELECT, INSERT ON gjallarhorn.ranking TO 'gjallarhorn'@'localhost', 'gjallarhorn'@'127.0.0.1';
+GRANT SELECT, INSERT, DELETE ON gjallarhorn.ranking TO 'gjallarhorn'@'localhost', 'gjallarhorn'@'127.0.0.1';
