@@ -65,7 +65,12 @@ public class PartidaTests
 		Assert.True(Runa.transform.localScale.x > 3);
 		Assert.True(Runa.limitRight.position.x > 6.5f && Runa.limitLeft.position.x < -6.5f);
 		Assert.True(Jugador.speed > 11);
-		Assert.True(GameObject.Find("Main Camera").transform.position.z < -11);
+		var camara = GameObject.Find("Main Camera").transform;
+		Assert.True(camara.position.z < -11);
+		float z = camara.position.z;
+		camara.GetComponent<cameraController>().TickAlejarCameraPorHit();
+		p.Hacer("wait 0.02");
+		Assert.True(camara.position.z < z - 0.18f);
 		Assert.Contains("sound: tema", p.salida.ToString());
 		Assert.Equal(1f, GameObject.Find("tema").GetComponent<AudioSource>().volume);
 		p.Derrota();

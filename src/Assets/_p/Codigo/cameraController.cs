@@ -7,6 +7,7 @@ public class cameraController : MonoBehaviour
     private Transform _transform;
     private Vector3 posActual;
     private bool shaking;
+    private Vector3 alejamiento;
 
     private void Start()
     {
@@ -66,6 +67,7 @@ public class cameraController : MonoBehaviour
 
         posActual = new Vector3(posActual.x, posActual.y + 0.0075f,
             posActual.z - 0.0375f);
+        alejamiento = alejamiento + new Vector3(0f, 0.0075f, -0.0375f);
     }
 
     public void TickAlejarCameraPorHit()
@@ -75,6 +77,7 @@ public class cameraController : MonoBehaviour
 
         posActual = new Vector3(posActual.x, posActual.y + 0.0375f,
             posActual.z - 0.1875f);
+        alejamiento = alejamiento + new Vector3(0f, 0.0375f, -0.1875f);
     }
 
     IEnumerator echarPatras()
@@ -89,7 +92,7 @@ public class cameraController : MonoBehaviour
         while (nv)
         {
             timeSinceStarted = timeSinceStarted + Time.deltaTime;
-            posActual = Vector3.Lerp(posOrigen, posDestino, (timeSinceStarted / tiempoQueDebeTardar));
+            posActual = Vector3.Lerp(posOrigen, posDestino, (timeSinceStarted / tiempoQueDebeTardar)) + alejamiento;
 
             if (!shaking)
                 _transform.position = posActual;
