@@ -500,7 +500,7 @@ public class playerController : MonoBehaviour
 
 	public void SalirSangre(int tipo, Transform enemyTransform)
 	{
-		GameObject pointsObject = (GameObject)Instantiate(tiposDeSangre[tipo], enemyTransform.position, enemyTransform.rotation);
+		GameObject pointsObject = Instantiate(tiposDeSangre[tipo], enemyTransform.position, enemyTransform.rotation);
 		Transform t = pointsObject.GetComponent<Transform>();
 
 		if (_transform.position.x > enemyTransform.position.x)

@@ -40,7 +40,7 @@ public class Enemigo : MonoBehaviour
     {
         if (ID == 3)
         {
-            Vector3 ground = new Vector3(0, 0, 0);
+            Vector3 ground = Vector3.zero;
 
             Vector3 me = new Vector3(_transform.position.x, 0, 0);
             Vector3 player = new Vector3(posPlayer.x, 0, 0);

@@ -72,7 +72,7 @@ public class PowerUpActivador : MonoBehaviour
         {
             Transform enemigoT = enemigo.GetComponent<Transform>();
             player.SalirSangre(1, enemigoT);
-            GameObject temp = Instantiate(LightningPrefab, enemigoT.position, Quaternion.Euler(0f, 0f, 0f)) as GameObject;
+            GameObject temp = Instantiate(LightningPrefab, enemigoT.position, Quaternion.identity);
             Destroy(temp, 1f);
             player.ActualizarScorePorMatar(enemigo.reward);
             enemigo.Morir();
@@ -89,7 +89,7 @@ public class PowerUpActivador : MonoBehaviour
 
     void AtaqueEspecial2()
     {
-        Instantiate(MjolnirPrefab, playerTr.position, Quaternion.Euler(0f, 0f, 0f));
+        Instantiate(MjolnirPrefab, playerTr.position, Quaternion.identity);
         MjolnirSFX.Play();
     }
 

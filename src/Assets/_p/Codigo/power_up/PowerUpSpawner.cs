@@ -66,8 +66,7 @@ public class PowerUpSpawner : MonoBehaviour
         }
         
         Vector3 spawnPos = new Vector3(playerTr.position.x, _transform.position.y, _transform.position.z);
-        Quaternion spawnRot = Quaternion.Euler(0f, 0f, 0f);
-        GameObject temp = Instantiate(powerUpPrefab, spawnPos, spawnRot) as GameObject;
+        GameObject temp = Instantiate(powerUpPrefab, spawnPos, Quaternion.identity);
         PowerUp script = temp.GetComponent<PowerUp>();
         script.id = num;
         if (num > 2)
