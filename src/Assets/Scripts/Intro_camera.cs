@@ -89,8 +89,7 @@ public class Intro_camera : MonoBehaviour {
 	}
 
 	void sonidoEidioma(){
-		bool x = PlayerPrefs.HasKey ("idioma");
-		if (x == true) {
+		if (PlayerPrefs.HasKey ("idioma")) {
 			DatosImportantes.idioma=PlayerPrefs.GetInt("idioma");
 		} else {
 			if(Application.systemLanguage == SystemLanguage.Spanish){ 
@@ -100,8 +99,7 @@ public class Intro_camera : MonoBehaviour {
 			}
 			PlayerPrefs.SetInt("idioma",DatosImportantes.idioma);
 		}
-		x = PlayerPrefs.HasKey ("sonido");
-		if (x == true) {
+		if (PlayerPrefs.HasKey ("sonido")) {
 			sonido= PlayerPrefs.GetInt("sonido");
 		} else {
 			sonido=0;

@@ -34,16 +34,11 @@ public class SocialShare : MonoBehaviour {
     }
  
     public void shareFacebook() {
-		string appId = "YOUR_FACEBOOK_APP_ID";
-
-		string link = fbWeb;
-		string picture = fbPicture;
-		
 		string title = fbTitle[DatosImportantes.idioma] + DatosImportantes.scoreTotal;
 		string caption = fbCaption[DatosImportantes.idioma];
 		string description = fbDescription[DatosImportantes.idioma];
 		
-		CylaLio.SocialFeatures.shareScoreFB(link, title, caption, description, picture);
+		CylaLio.SocialFeatures.shareScoreFB(fbWeb, title, caption, description, fbPicture);
 
 		CylaLio.SocialFeatures.unlockAchievement(9);
     }
