@@ -559,19 +559,19 @@ public class playerController : MonoBehaviour
 		switch(i)
 		{
 			case 5:
-			bool antiUsage = true;
+			bool ningunPowerUpUsado = true;
 
 			int auxIndex = 0;
 
 			while (auxIndex < DatosImportantes.powerUpsUsados.Length)
 			{
 				if (DatosImportantes.powerUpsUsados[auxIndex] != 0)
-					antiUsage = false;
+					ningunPowerUpUsado = false;
 				
 				auxIndex++;
 			}
 
-			if (antiUsage)
+			if (ningunPowerUpUsado)
 				CylaLio.SocialFeatures.unlockAchievement (12);
 
 			break;

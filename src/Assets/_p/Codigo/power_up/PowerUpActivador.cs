@@ -15,8 +15,8 @@ public class PowerUpActivador : MonoBehaviour
     public Animator Flash;
     public Animator RunaSangreAnimator;
 
-    private delegate void MyDelegate();
-    private MyDelegate AtaqueEspecial;
+    private delegate void Ataque();
+    private Ataque AtaqueEspecial;
 
     private AudioSource GungnirSFX;
     private AudioSource MjolnirSFX;
