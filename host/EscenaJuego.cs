@@ -103,11 +103,11 @@ public static partial class Escenas
 
 		// Results and HUD
 		bc.fadeAnimator = Fundido("Fade", null, true, "fade", "fadePrisa");
-		bc.fadeAnimator.unscaledTime = true;
+		bc.fadeAnimator.updateMode = AnimatorUpdateMode.UnscaledTime;
 		var res = bc.panelResultados = Nuevo("Resultados", activo: false);
 		var h = bc.hudController = hud.AddComponent<HUD>();
 		(h.fadeAnimator, h.fadeResultados) = (bc.fadeAnimator, Fundido("FadeResultados", res.transform));
-		h.fadeResultados.unscaledTime = true;
+		h.fadeResultados.updateMode = AnimatorUpdateMode.UnscaledTime;
 		h.inputNombre = Nuevo("Nombre", res.transform).AddComponent<InputField>();
 		h.statsPanel = Nuevo("Stats", res.transform, activo: false);
 		h.noInternetPanel = Texto("SinInternet", hud.transform, "No internet connection").gameObject;

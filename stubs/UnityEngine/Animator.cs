@@ -12,6 +12,8 @@ namespace UnityEngine
 		public bool IsName(string name) => state == name;
 	}
 
+	public enum AnimatorUpdateMode { Normal, UnscaledTime }
+
 	public class Animator : Behaviour
 	{
 		class Link { public string from, to, parameter; public int value; }
@@ -23,7 +25,7 @@ namespace UnityEngine
 		HashSet<string> triggers = new HashSet<string>();
 		string state;
 		float time;
-		public bool unscaledTime;
+		public AnimatorUpdateMode updateMode;
 
 		internal override void OnClone()
 		{
@@ -70,7 +72,7 @@ namespace UnityEngine
 		internal void Step()
 		{
 			float before = time / Length;
-			time += unscaledTime ? Time.unscaledDeltaTime : Time.deltaTime;
+			time += updateMode == AnimatorUpdateMode.UnscaledTime ? Time.unscaledDeltaTime : Time.deltaTime;
 			float after = time / Length;
 			foreach (var e in events.Where(e => e.state == state && e.time > before && e.time <= after).ToList())
 				Engine.SendMessage(gameObject, e.method);
