@@ -500,15 +500,15 @@ public class playerController : MonoBehaviour
 
 	public void SalirSangre(int tipo, Transform enemyTransform)
 	{
-		GameObject pointsObject = Instantiate(tiposDeSangre[tipo], enemyTransform.position, enemyTransform.rotation);
-		Transform t = pointsObject.GetComponent<Transform>();
+		GameObject sangre = Instantiate(tiposDeSangre[tipo], enemyTransform.position, enemyTransform.rotation);
+		Transform t = sangre.GetComponent<Transform>();
 
 		if (_transform.position.x > enemyTransform.position.x)
 			t.localScale = new Vector3(t.localScale.x * Mathf.Abs(enemyTransform.localScale.x) * -1, t.localScale.y * enemyTransform.localScale.y, enemyTransform.localScale.z);
 		else
 			t.localScale = new Vector3(t.localScale.x * Mathf.Abs(enemyTransform.localScale.x), t.localScale.y * enemyTransform.localScale.y, enemyTransform.localScale.z);
 			
-		Destroy(pointsObject, 1f);
+		Destroy(sangre, 1f);
 	}
 
 	public void ComprobarCombo(bool bandera)
