@@ -20,6 +20,10 @@ public class JuegoTests
 		p.Hacer("wait 5");
 		Assert.True(Jugador.recargadoDash);
 		Assert.Equal("", p.Texto("CdDash"));
+		Jugador.transform.position = new Vector3(4 * Jugador.sentido, 0);
+		float velocidad = Jugador.speed;
+		p.Hacer("press Z", "wait 0.32", "release Z", "press Z", "wait 0.32");
+		Assert.InRange(Jugador.speed, velocidad * 2.5f, velocidad * 2.6f);
 	}
 
 	[Fact]

@@ -314,6 +314,7 @@ public class playerController : MonoBehaviour
 			destino = _transform.position.x - longitudDash;
 
 		haciendoDash = true;
+		recargadoDash = false;
 
 		while(haciendoDash)
 		{
@@ -340,8 +341,6 @@ public class playerController : MonoBehaviour
 		banderaMantenerPulsadoZ = false;
 
 		float cdTimer = 0;
-
-		recargadoDash = false;
 
 		LeftSkillIcon.color = Color.gray;
 
